@@ -2,12 +2,16 @@
 // that the Subtitles programs call. The license values are kept as given; nothing checks them.
 using System;
 using System.IO;
+using System.Linq;
 
 namespace WindowsShellMenu
 {
     public static class ShellMenu
     {
         private static readonly ShellMenuItems allMenuItems = new ShellMenuItems();
+
+        // The command line does not change while the process runs, so it is split once
+        private static readonly ShellMenuStartupCommand startupCommand = new ShellMenuStartupCommand(Environment.GetCommandLineArgs().Skip(1));
 
         public static string LicenseOwner { get; set; }
 
@@ -24,13 +28,7 @@ namespace WindowsShellMenu
         // This process's command line, less the program
         public static ShellMenuStartupCommand StartupCommand
         {
-            get
-            {
-                string[] commandLine = Environment.GetCommandLineArgs();
-                string[] arguments = new string[commandLine.Length - 1];
-                Array.Copy(commandLine, 1, arguments, 0, arguments.Length);
-                return new ShellMenuStartupCommand(arguments);
-            }
+            get { return startupCommand; }
         }
 
         // The folder of saved menus, the user's own
