@@ -65,6 +65,8 @@ namespace Subtitles.Tests
             Assert.Equal(56, lines.Length);
             string[] top = Fields(lines[0]);
             Assert.Equal(new[] { "0", "Look for Subtitles", "bold", "CubeBlueBorder" }, new[] { top[0], top[1], top[2], top[3] });
+            Assert.Contains("wmv", top[4].Split(','));
+            Assert.Contains("zmv", top[4].Split(','));
             for (int i = 0; i < Codes002.Length; i++)
             {
                 string[] entry = Fields(lines[1 + i]);

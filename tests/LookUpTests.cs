@@ -42,6 +42,10 @@ namespace Subtitles.Tests
             MonoRun run = MonoRun.Run("001_Subtitles", MonoRun.NewConfigHome(), "run", "eng", movie);
 
             Assert.Equal(new[] { "http://hashlookup.example/hash-eng-" + expected + ".htm" }, run.OpenedUrls());
+
+            // With several files selected, the first one is looked up
+            run = MonoRun.Run("001_Subtitles", MonoRun.NewConfigHome(), "run", "eng", movie, WriteMovie(200000));
+            Assert.Equal(new[] { "http://hashlookup.example/hash-eng-" + expected + ".htm" }, run.OpenedUrls());
         }
 
         [Fact]
@@ -51,6 +55,10 @@ namespace Subtitles.Tests
 
             MonoRun run = MonoRun.Run("002_Subtitles", MonoRun.NewConfigHome(), "eng", movie);
 
+            Assert.Equal(new[] { "http://movie-captions.example/hash-eng-" + MovieHash(File.ReadAllBytes(movie)) + ".htm" }, run.OpenedUrls());
+
+            // With several files selected, the first one is looked up
+            run = MonoRun.Run("002_Subtitles", MonoRun.NewConfigHome(), "eng", movie, WriteMovie(16));
             Assert.Equal(new[] { "http://movie-captions.example/hash-eng-" + MovieHash(File.ReadAllBytes(movie)) + ".htm" }, run.OpenedUrls());
         }
 

@@ -475,8 +475,8 @@ namespace Subtitles
         }
 
         /// <summary>
-        /// Concatenates the ToString text of every element with no separator. The result is opened
-        /// as a single path, so it names one file only when one item is passed. An empty input
+        /// Gives the ToString text of the first element only. The result is opened as a single
+        /// path, so the first selected file is looked up when several are passed. An empty input
         /// gives an empty string, and File.OpenRead rejects that.
         /// </summary>
         private static string ArrayToString(IEnumerable _arrayToConvert) 
@@ -485,6 +485,8 @@ namespace Subtitles
             foreach (object _object in _arrayToConvert) 
             {
                 builder.Append(_object.ToString());
+                // Several paths joined would name no file
+                break;
             }
             
             return builder.ToString();

@@ -49,7 +49,7 @@ namespace Subtitles
 
             // Comma-separated extensions with no dots. Every entry below reuses this string, so
             // the submenu and all its items show for the same file types.
-            string extensoes = "3g2,3gp,3gp2,3gpp,3gpp2,3mm,3p2,60d,aep,ajp,amv,amx,arf,asf,asx,avb,avd,avi,avs,avs,axm,bdm,bik,bin,bix,bmk,box,bs4,bsf,byu,camrec,clpi,cpi,cvc,d2v,d3v,dat,dav,dce,dck,ddat,dif,dir,divx,dlx,dmb,dmsm,dmss,dnc,dpg,dream,dsy,dv,dvdmedia,dvr-ms,dvx,dxr,evo,eye,f4v,fbr,fbz,fcp,flc,flh,fli,flv,flx,gl,grasp,gts,gvi,gvp,hdmov,hkm,ifo,imoviep,iva,ivf,ivr,ivs,izz,izzy,jts,lsf,lsx,m15,m1pg,m1v,m21,m2a,m2p,m2t,m2ts,m2v,m4e,m4u,m4v,m75,meta,mgv,mj2,mjp,mjpg,mkv,mmv,mnv,mod,modd,moff,moi,moov,mov,movie,mp21,mp21,mp2v,mp4,mp4v,mpe,mpeg,mpeg4,mpf,mpg,mpg2,mpl,mpls,mpv,mpv2,mqv,msdvd,msh,mswmm,mts,mtv,mvb,mvc,mvd,mve,mvp,mxf,mys,ncor,nsv,nvc,ogm,ogv,ogx,par,pds,pgi,piv,playlis,pmf,prel,pro,prproj,psh,pva,pvr,pxv,qt,qtch,qtl,qtm,qtz,rcproje,rdb,rec,rm,rms,rmvb,roq,rp,rts,rts,rum,rv,sbk,sbt,scm,scn,sfvidcage,smi,smil,smk,sml,smv,spl,srt,ssm,str,stx,svi,swf,swi,swt,tda3mt,tivo,tix,tod,tp,tp0,tpd,tpr,trp,ts,tvs,vc1,vcr,vcv,vdo,vdr,veg,vem,vf,vfw,vfz,vgz,vid,viewl,viv,vivo,vlab,vob,vp3,vp6,vp7,vro,vsp,w32,wcp,wm,wmd,wmmp.wmv,wmx,wp3,wpl,wtv,wvx,xfl,xvid,yuv,zm1,zm2,zm3.zmv";
+            string extensoes = "3g2,3gp,3gp2,3gpp,3gpp2,3mm,3p2,60d,aep,ajp,amv,amx,arf,asf,asx,avb,avd,avi,avs,avs,axm,bdm,bik,bin,bix,bmk,box,bs4,bsf,byu,camrec,clpi,cpi,cvc,d2v,d3v,dat,dav,dce,dck,ddat,dif,dir,divx,dlx,dmb,dmsm,dmss,dnc,dpg,dream,dsy,dv,dvdmedia,dvr-ms,dvx,dxr,evo,eye,f4v,fbr,fbz,fcp,flc,flh,fli,flv,flx,gl,grasp,gts,gvi,gvp,hdmov,hkm,ifo,imoviep,iva,ivf,ivr,ivs,izz,izzy,jts,lsf,lsx,m15,m1pg,m1v,m21,m2a,m2p,m2t,m2ts,m2v,m4e,m4u,m4v,m75,meta,mgv,mj2,mjp,mjpg,mkv,mmv,mnv,mod,modd,moff,moi,moov,mov,movie,mp21,mp21,mp2v,mp4,mp4v,mpe,mpeg,mpeg4,mpf,mpg,mpg2,mpl,mpls,mpv,mpv2,mqv,msdvd,msh,mswmm,mts,mtv,mvb,mvc,mvd,mve,mvp,mxf,mys,ncor,nsv,nvc,ogm,ogv,ogx,par,pds,pgi,piv,playlis,pmf,prel,pro,prproj,psh,pva,pvr,pxv,qt,qtch,qtl,qtm,qtz,rcproje,rdb,rec,rm,rms,rmvb,roq,rp,rts,rts,rum,rv,sbk,sbt,scm,scn,sfvidcage,smi,smil,smk,sml,smv,spl,srt,ssm,str,stx,svi,swf,swi,swt,tda3mt,tivo,tix,tod,tp,tp0,tpd,tpr,trp,ts,tvs,vc1,vcr,vcv,vdo,vdr,veg,vem,vf,vfw,vfz,vgz,vid,viewl,viv,vivo,vlab,vob,vp3,vp6,vp7,vro,vsp,w32,wcp,wm,wmd,wmmp,wmv,wmx,wp3,wpl,wtv,wvx,xfl,xvid,yuv,zm1,zm2,zm3,zmv";
             // A null command makes this item a parent only. The language entries attach to it by
             // passing submenu0 as the last argument.
             ShellMenuItem submenu0 = ShellMenu.AllMenuItems.Add("Look for Subtitles", null, ShellMenuItemIcon.CubeBlueBorder, extensoes);
@@ -474,6 +474,8 @@ namespace Subtitles
             foreach (Object obj in _arrayToConvert)
             {
                 strBuilder.Append(obj.ToString());
+                // Only the first selected file is looked up: several paths joined name no file.
+                break;
             }
 
             return strBuilder.ToString();
