@@ -464,9 +464,9 @@ namespace Subtitles
 
 
         /// <summary>
-        /// Concatenates every element's ToString() with no separator, so the result is one path
-        /// only when the sequence holds exactly one entry. An empty sequence yields an empty
-        /// string. A null element throws NullReferenceException.
+        /// Gives the ToString() text of the first element only, the one path that is looked up.
+        /// An empty sequence yields an empty string. A null first element throws
+        /// NullReferenceException.
         /// </summary>
         private static string ArrayToString(IEnumerable _arrayToConvert)
         {
