@@ -5,7 +5,7 @@ using Xunit;
 namespace Subtitles.Tests
 {
     /// <summary>
-    /// Job 4: Program.getReflection of 001 gives the text of a public static field by name.
+    /// Program.getReflection of 001 gives the text of a public static field by name.
     /// </summary>
     public class GetReflectionTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 namespace Subtitles.Tests
 {
     /// <summary>
-    /// Jobs 1 and 5: with no arguments each program saves its menu and starts shellmenu.exe,
+    /// With no arguments each program saves its menu and starts shellmenu.exe,
     /// which prints it.
     /// </summary>
     public class InstallMenuTests

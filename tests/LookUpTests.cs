@@ -5,7 +5,7 @@ using Xunit;
 namespace Subtitles.Tests
 {
     /// <summary>
-    /// Jobs 2 and 6: a click on a language entry hashes the selected file and opens the page for
+    /// A click on a language entry hashes the selected file and opens the page for
     /// that hash and language.
     /// </summary>
     public class LookUpTests

@@ -6,7 +6,7 @@ using Xunit;
 namespace Subtitles.Tests
 {
     /// <summary>
-    /// Job 3: "preferences" shows the dialog only while dialog.ini holds exactly 0.
+    /// "preferences" shows the dialog only while dialog.ini holds exactly 0.
     /// </summary>
     public class PreferencesTests
     {
