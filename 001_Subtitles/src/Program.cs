@@ -158,7 +158,7 @@ namespace Subtitles
                     // The flag is set to "1" before the dialog opens, so the dialog never shows a
                     // second time, even if it is closed abnormally.
                     StreamWriter newdialog_config = new StreamWriter(Application.StartupPath + "\\dialog.ini");
-                    newdialog_config.Write(dialog.ToString());
+                    newdialog_config.Write(dialog);
                     newdialog_config.Close();
 
                     // show dialog result
