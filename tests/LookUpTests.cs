@@ -52,14 +52,15 @@ namespace Subtitles.Tests
         public void LookUp002OfALargeFileSumsItsHeadAndTail()
         {
             string movie = WriteMovie(200000);
+            string expected = MovieHash(File.ReadAllBytes(movie));
 
             MonoRun run = MonoRun.Run("002_Subtitles", MonoRun.NewConfigHome(), "eng", movie);
 
-            Assert.Equal(new[] { "http://movie-captions.example/hash-eng-" + MovieHash(File.ReadAllBytes(movie)) + ".htm" }, run.OpenedUrls());
+            Assert.Equal(new[] { "http://movie-captions.example/hash-eng-" + expected + ".htm" }, run.OpenedUrls());
 
             // With several files selected, the first one is looked up
             run = MonoRun.Run("002_Subtitles", MonoRun.NewConfigHome(), "eng", movie, WriteMovie(16));
-            Assert.Equal(new[] { "http://movie-captions.example/hash-eng-" + MovieHash(File.ReadAllBytes(movie)) + ".htm" }, run.OpenedUrls());
+            Assert.Equal(new[] { "http://movie-captions.example/hash-eng-" + expected + ".htm" }, run.OpenedUrls());
         }
 
         [Fact]
